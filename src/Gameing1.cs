@@ -17,6 +17,7 @@ public class Gameing1 : MonoBehaviour
     public Text scenetext;
     void Start()
     {
+        Time.timeScale = 1f;
         Gameing.SetActive(true);
         Gametrue.SetActive(false);
         Gameflase1.SetActive(false);
@@ -37,7 +38,7 @@ public class Gameing1 : MonoBehaviour
     public void zantingyouxi()
     {
         // timeScale 0 freezes physics and timed invokes. It is global and stays set across scene
-        // loads, so loading a scene while paused keeps that scene frozen.
+        // loads, so each scene's Start sets it back to 1.
         Time.timeScale = 0f;
         zanting.SetActive(false);
         jixu.SetActive(true);

@@ -14,7 +14,7 @@ public class Login1 : MonoBehaviour
 
     void Start()
     {
-
+        Time.timeScale = 1f;
     }
     public void OnGame(int SceneNumber)
     {

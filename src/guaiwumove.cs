@@ -69,6 +69,7 @@ public class guaiwumove : MonoBehaviour
             // Each pickup adds 0.5 to both axis speeds.
             speed+=0.5f;
             speed1+=0.5f;
+            rigidbody.velocity = new Vector2(Mathf.Sign(rigidbody.velocity.x) * speed, Mathf.Sign(rigidbody.velocity.y) * speed1);
             Destroy(collision.gameObject);
         }
         if (collision.tag == "bianda")
@@ -80,8 +81,8 @@ public class guaiwumove : MonoBehaviour
     }
     private void playerMoveup()
     {
-        // Velocity is written only here, from Start. After that the rigidbody moves under physics
-        // alone.
+        // Velocity is written here, from Start, and again when a battery is eaten. Otherwise the
+        // rigidbody moves under physics alone.
         rigidbody.velocity = new Vector2(speed, speed1);
         pmup = true;
     }
