@@ -45,7 +45,6 @@ public class GameObject : Object
     public void SetActive(bool value) => activeSelf = value;
     public Transform transform => (Transform)comps[0];
     public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; comps.Add(c); return c; }
-    public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
 }
 
 public class Component : Object
@@ -53,7 +52,7 @@ public class Component : Object
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-    public T GetComponent<T>() => gameObject.GetComponent<T>();
+    public T GetComponent<T>() => gameObject.comps.OfType<T>().FirstOrDefault();
 }
 
 public class Transform : Component { public Vector3 position, localScale = new(1, 1, 1); }
