@@ -55,14 +55,16 @@ public class guaiwumove : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Touching the player or a wall shows the loss panel. Time is not stopped here.
+        // Touching the player or a wall shows the loss panel.
         if (collision.tag == "player")
         {
             Gameflase1.SetActive(true);
+            Time.timeScale = 0;
         }
         if (collision.tag == "qiang")
         {
             Gameflase1.SetActive(true);
+            Time.timeScale = 0;
         }
         if (collision.tag == "daoju")
         {

@@ -184,6 +184,7 @@ public class GameTests
     public void SpawnerStops()
     {
         Load(1);
+        Destroy(Find<PlayerMove>().gameObject);
         int total = 1 + Find<bornnenmy>().enemyTotalNum;
         Game.Wait(200);
         Assert.Equal(total, FindObjectsOfType<guaiwumove>().Length);
