@@ -9,8 +9,8 @@ public class PlayerMove : MonoBehaviour
     /// This is the grid position, independent of where the transform starts in the scene. The first
     /// move snaps the player onto it.
     /// </summary>
-    private float rt1= -0.49f;
-    private float rt2 = -6.48f;
+    private float x= -0.49f;
+    private float y = -6.48f;
     
     private bool pup;
     private bool pdown;
@@ -29,11 +29,11 @@ public class PlayerMove : MonoBehaviour
     
     public void Playerup()
     {
-        rt2 += rt;
+        y += rt;
         // Keeps the player inside the grid. At an edge the position stays put, but a wall still
         // spawns.
-        rt2 = Mathf.Clamp(rt2, -7.5f, 7.5f);
-        transform.position = new Vector2(rt1, rt2);
+        y = Mathf.Clamp(y, -7.5f, 7.5f);
+        transform.position = new Vector2(x, y);
         // sqiang is true while standing in a hardened wall, so moves made from inside one leave no
         // new wall.
         if (!sqiang)
@@ -46,14 +46,14 @@ public class PlayerMove : MonoBehaviour
     public void psup()
     {
         // The wall goes one unit behind the direction of movement, on the cell just left.
-        Instantiate(qiang1, new Vector3(rt1, rt2-1, 0), Quaternion.identity);
+        Instantiate(qiang1, new Vector3(x, y-1, 0), Quaternion.identity);
     }
 
     public void Playerdown()
     {
-        rt2 -= rt;
-        rt2 = Mathf.Clamp(rt2, -7.5f, 7.5f);
-        transform.position = new Vector2(rt1, rt2);
+        y -= rt;
+        y = Mathf.Clamp(y, -7.5f, 7.5f);
+        transform.position = new Vector2(x, y);
          if (!sqiang) 
          {
              psdown();
@@ -64,33 +64,33 @@ public class PlayerMove : MonoBehaviour
     }
     public void psdown()
     {
-        Instantiate(qiang1, new Vector3(rt1, rt2+1, 0), Quaternion.identity);
+        Instantiate(qiang1, new Vector3(x, y+1, 0), Quaternion.identity);
     }
     public void Playerleft()
     {
-        rt1 -= rt;
-        rt1=Mathf.Clamp(rt1,-12.5f,12.5f);
-        transform.position = new Vector2(rt1, rt2);
+        x -= rt;
+        x=Mathf.Clamp(x,-12.5f,12.5f);
+        transform.position = new Vector2(x, y);
         if (!sqiang) psleft();
         pleft = true;
         animator.Play("playerleft");
     }
     public void psleft()
     {
-        Instantiate(qiang1, new Vector3(rt1+1, rt2, 0), Quaternion.identity);
+        Instantiate(qiang1, new Vector3(x+1, y, 0), Quaternion.identity);
     }
     public void Playerright()
     {
-        rt1 += rt;
-        rt1 = Mathf.Clamp(rt1, -12.5f, 12.5f);
-        transform.position = new Vector2(rt1, rt2);
+        x += rt;
+        x = Mathf.Clamp(x, -12.5f, 12.5f);
+        transform.position = new Vector2(x, y);
         if (!sqiang) psright();
         pright = true;
         animator.Play("playerright");
     }
     public void psright()
     {
-        Instantiate(qiang1, new Vector3(rt1-1, rt2, 0), Quaternion.identity);
+        Instantiate(qiang1, new Vector3(x-1, y, 0), Quaternion.identity);
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
