@@ -9,7 +9,7 @@ public class guaiwumove : MonoBehaviour
     public float speed1;
     public float sxchangdu = 1f;
     public float offset = 0.5f;
-    private bool pmup = true;
+    private bool launched = true;
     private Rigidbody2D rigidbody;
     private float inputX;
     private float inputY;
@@ -20,7 +20,7 @@ public class guaiwumove : MonoBehaviour
     {
         rigidbody = GetComponent<Rigidbody2D>();
         animator = GetComponent<Animator>();
-        playerMoveup();
+        Launch();
     }
 
     private void PhysicsCheck()
@@ -81,14 +81,14 @@ public class guaiwumove : MonoBehaviour
             Destroy(collision.gameObject);
         }
     }
-    private void playerMoveup()
+    private void Launch()
     {
         // Velocity is written here, from Start, and again when a battery is eaten. Otherwise the
         // rigidbody moves under physics alone.
         rigidbody.velocity = new Vector2(speed, speed1);
-        pmup = true;
+        launched = true;
     }
-    public void playeran()
+    public void PlayClip()
     {
         // The clip is chosen by the quadrant of tr's position. If x or y is exactly 0, no clip is
         // played and the previous one continues.
@@ -116,6 +116,6 @@ public class guaiwumove : MonoBehaviour
     void Update()
     {
         PhysicsCheck();
-        playeran();
+        PlayClip();
     }
 }
