@@ -8,9 +8,9 @@ public class qiang1shengcheng : MonoBehaviour
     {
         // For two seconds the wall keeps its original tag and does not count for sqiang. It then
         // becomes "qiang1" and turns opaque white.
-        Invoke("tttag", 2f);
+        Invoke("Harden", 2f);
     }
-    public void tttag()
+    public void Harden()
     {
         transform.tag="qiang1";
         sp = GetComponent<SpriteRenderer>();
